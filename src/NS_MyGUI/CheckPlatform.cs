@@ -1,0 +1,25 @@
+/*
+ * IsAndroid always returns true, whatever platform the game runs on.
+ */
+namespace NS_MyGUI
+{
+using UnityEngine;
+
+public class CheckPlatform
+{
+	public CheckPlatform()
+	{ }
+
+	public static bool IsAndroid {
+
+		get {
+
+				bool ret = false;
+					
+					ret = true;
+		return ret;
+		}
+	}
+
+}
+}

@@ -1,0 +1,18 @@
+/*
+ * A component whose Start and Update methods do nothing.
+ */
+using UnityEngine;
+
+public class PathtogoogleplayservicesinAndroidSDK : MonoBehaviour {
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
