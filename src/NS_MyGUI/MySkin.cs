@@ -216,8 +216,7 @@ namespace NS_MyGUI
             SkinMy.settings.cursorColor = Color.white;
             // Negative flash speed is meant to keep the cursor from blinking.
             SkinMy.settings.cursorFlashSpeed = -1;
-            // Color takes 0 to 1 components, so these values clamp to full-intensity channels.
-            SkinMy.settings.selectionColor = new Color(255, 98, 0, 178);
+            SkinMy.settings.selectionColor = new Color(255 / 255f, 98 / 255f, 0, 178 / 255f);
 
 
 

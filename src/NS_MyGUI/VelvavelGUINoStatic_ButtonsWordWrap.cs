@@ -390,7 +390,7 @@ namespace NS_MyGUI
                     }
 
                     // проверкау канец UP - нам туда неохота, посути довели тач до конца
-                    else if (_touch.phase == TouchPhase.Canceled)
+                    if (_touch.phase == TouchPhase.Canceled)
                     {
                         pressd = EnButtonState.UP_OUT_OF_BUTTON;
                         touchBegan[_touch.fingerId] = false;
