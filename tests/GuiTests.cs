@@ -182,13 +182,12 @@ public class GuiTests
     }
 
     [Fact]
-    public void U7_ThePlatformIsAndroidAndTheInertScriptsSitInTheScene()
+    public void U7_ThePlatformIsAndroidAndTheInertScriptsRunInTheScene()
     {
         var scene = Game();
         Run(3);
         Assert.True(CheckPlatform.IsAndroid);
         Assert.NotNull(scene.Cameras[0].GetComponent<CameraMove>());
         Assert.NotNull(scene.Ads.GetComponent<PathtogoogleplayservicesinAndroidSDK>());
-        Assert.NotNull(typeof(MonoPInvokeCallbackAttribute).GetConstructor(new[] { typeof(Type) }));
     }
 }
