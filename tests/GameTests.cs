@@ -133,7 +133,7 @@ public class GameTests
     public void G7_TheHudShowsTheScaleAndFourBoxesAlongTheBottom()
     {
         Game();
-        Run();
+        Run(2);
         var hud = PlayerLoop.Draws.Take(5).Select(d => d.ToString());
         Assert.Equal(new[]
         {

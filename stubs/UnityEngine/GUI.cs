@@ -95,7 +95,7 @@ namespace UnityEngine
 
     public static class GUI
     {
-        internal static readonly GUISkin defaultSkin = new GUISkin();
+        internal static GUISkin defaultSkin = new GUISkin();
         static GUISkin current = defaultSkin;
         public static GUISkin skin { get => current; set => current = value ?? defaultSkin; }
         public static int depth;

@@ -113,6 +113,7 @@ namespace UnityEngine
             SetKeys();
             Input.touches = new Touch[0];
             Physics.gravity = new Vector3(0, -9.81f, 0);
+            GUI.defaultSkin = new GUISkin();
             SetScreen(1280, 800, ScreenOrientation.LandscapeLeft);
         }
     }
