@@ -36,10 +36,11 @@ namespace UnityEngine
                 Call(behaviour, "Update");
             draws.Clear();
             events.Add(new Event { type = EventType.Repaint, screenPosition = mouse });
+            var drawing = Behaviours(true);
             foreach (var e in events)
             {
                 Event.current = e;
-                foreach (var behaviour in Behaviours(true))
+                foreach (var behaviour in drawing)
                 {
                     GUI.Reset();
                     Call(behaviour, "OnGUI");
@@ -49,14 +50,23 @@ namespace UnityEngine
             Input.down.Clear();
             foreach (var obj in destroyed)
             {
-                obj.destroyed = true;
                 if (obj is GameObject gameObject)
-                    gameObject.components.ForEach(c => c.destroyed = true);
+                    Kill(gameObject);
                 else
+                {
+                    obj.destroyed = true;
                     ((Component)obj).gameObject.components.Remove((Component)obj);
+                }
             }
             destroyed.Clear();
             frame++;
+        }
+
+        // A destroyed GameObject takes its components with it.
+        static void Kill(GameObject gameObject)
+        {
+            gameObject.destroyed = true;
+            gameObject.components.ForEach(c => c.destroyed = true);
         }
 
         internal static List<MonoBehaviour> Behaviours(bool startedOnly) =>
@@ -98,11 +108,7 @@ namespace UnityEngine
         // For tests: destroys every object and sets the clock, input and screen back.
         public static void Reset()
         {
-            foreach (var obj in objects)
-            {
-                obj.destroyed = true;
-                obj.components.ForEach(c => c.destroyed = true);
-            }
+            objects.ForEach(Kill);
             objects.Clear();
             destroyed.Clear();
             draws.Clear();
