@@ -64,12 +64,16 @@ public class GameScene
     public List<GameObject> Pickups =>
         PlayerLoop.Objects.Where(o => o.name == "energy" && o.GetComponent<EnergyControll>() != null).ToList();
 
-    // The ball touches the newest live, unshrinking pickup, or the planet (not named energy); one frame.
+    // The pickups the ball has touched: they shrink. A clone of a shrinking pickup copies its scale, not its shrinking.
+    readonly HashSet<GameObject> touched = new HashSet<GameObject>();
+
+    // The ball touches the newest live pickup not yet touched, or the planet (not named energy); one frame.
     public void Hit(bool other)
     {
-        var target = other ? Planet : Pickups.LastOrDefault(p => p.transform.localScale.x >= 1);
+        var target = other ? Planet : Pickups.LastOrDefault(p => !touched.Contains(p));
         if (target == null)
             throw new ArgumentException("no live, unshrinking energy pickup to touch");
+        touched.Add(target);
         Player.SendMessage("OnCollisionEnter", new Collision(target.GetComponent<Collider>()));
         PlayerLoop.Frame();
     }
@@ -81,12 +85,12 @@ public class GameScene
         float distance = (ball.position - Planet.transform.position).magnitude;
         var pickups = Pickups;
         int onTop = Array.IndexOf(Cameras, Cameras.OrderByDescending(c => c.depth).First()) + 1;
-        yield return "ball: scale " + ball.localScale.x + ", mass " + body.mass + ", angular velocity " + body.angularVelocity;
+        yield return "ball: position " + ball.position + ", velocity " + body.velocity + ", scale " + ball.localScale.x + ", mass " + body.mass + ", angular velocity " + body.angularVelocity;
         yield return "gravity " + Physics.gravity;
         yield return "on top: camera " + onTop;
         yield return "energy: " + pickups.Count + " live, cap " + EnergyControll.maxBallsCount + "; at 1.05x the ball's distance: "
             + pickups.Count(p => Math.Abs((p.transform.position - Planet.transform.position).magnitude / distance - 1.05f) < 0.001f)
-            + "; shrinking: [" + string.Join(", ", pickups.Where(p => p.transform.localScale.x < 1).Select(p => p.transform.localScale.x.ToString("0.00"))) + "]";
+            + "; shrinking: [" + string.Join(", ", pickups.Where(touched.Contains).Select(p => p.transform.localScale.x.ToString("0.00"))) + "]";
         yield return "pivot " + Pivot.transform.position + ", right " + Pivot.transform.right + ", up " + Pivot.transform.up
             + ", height above the ball " + (Pivot.transform.position - ball.position).magnitude.ToString("0.00");
         yield return "planet rotation " + (2 * Math.Acos(Math.Min(1, Math.Abs(Planet.transform.rotation.w))) * 180 / Math.PI).ToString("0.00") + " degrees";
