@@ -16,6 +16,8 @@ static class Program
         return value;
     }
 
+    static GameScene WithBall(GameScene scene) => scene ?? throw new ArgumentException("the GUI example has no ball");
+
     static void PrintStatus(GameScene scene)
     {
         Console.WriteLine("time " + Time.time.ToString("0.00") + " s");
@@ -61,17 +63,14 @@ static class Program
                         } });
                         break;
                     case "hit":
-                        if (scene == null)
-                            throw new ArgumentException("the GUI example has no ball");
-                        scene.Hit(words.Length > 1 && words[1] == "other");
+                        WithBall(scene).Hit(words.Length > 1 && words[1] == "other");
                         PrintStatus(scene);
                         break;
                     case "ball":
                         var values = words.Skip(1).Select(float.Parse).ToArray();
-                        if (scene == null)
-                            throw new ArgumentException("the GUI example has no ball");
-                        scene.Player.transform.position = new Vector3(values[0], values[1], values[2]);
-                        scene.Player.GetComponent<Rigidbody>().velocity = values.Length > 3 ? new Vector3(values[3], values[4], values[5]) : Vector3.zero;
+                        var ball = WithBall(scene).Player;
+                        ball.transform.position = new Vector3(values[0], values[1], values[2]);
+                        ball.GetComponent<Rigidbody>().velocity = values.Length > 3 ? new Vector3(values[3], values[4], values[5]) : Vector3.zero;
                         break;
                     case "screen":
                         PlayerLoop.SetScreen(int.Parse(words[1]), int.Parse(words[2]), Parse<ScreenOrientation>(words[3]), Screen.dpi);
