@@ -113,16 +113,22 @@ public class GuiTests
     {
         Reset();
         var library = new VelvavelGUINoStatic();
+        var wrapped = new VelvavelGUINoStatic_ButtonsWordWrap();
         new GameObject("probe").AddComponent<Probe>().gui = () =>
         {
             MySkin.Instance.Apply();
             library.ButtonScrollAdapted(new Rect(200, 0, 100, 50), "aligned", TextAnchor.UpperLeft);
             VelvavelGUIStatic.ButtonScrollAdapted(new Rect(0, 60, 100, 50), "bare", TextAnchor.UpperLeft, true);
+            wrapped.ButtonScrollAdapted_HorAutoscale(0, 120, 100, "bare and wrapped", TextAnchor.MiddleCenter, true);
         };
         Run();
         Assert.Equal(TextAnchor.UpperLeft, Drawn("aligned").alignment);
         Assert.Equal("button_normal", Drawn("aligned").texture);
         Assert.Null(Drawn("bare").texture);
+        var bareWrapped = Drawn("bare and wrapped");
+        Assert.Null(bareWrapped.texture);
+        Assert.Equal(TextAnchor.MiddleCenter, bareWrapped.alignment);
+        Assert.True(bareWrapped.wordWrap);
     }
 
     [Fact]
@@ -153,6 +159,21 @@ public class GuiTests
         Touch(1000, 700, TouchPhase.Began);
         Assert.Equal("[gui] touch button: UP_OUT_OF_BUTTON\n", Touch(1000, 700, TouchPhase.Canceled));
         Assert.Equal("[gui] touch button: DOWN\n", Touch(1000, 700, TouchPhase.Began));
+
+        // Only the button the finger went down on ends its press, whichever is drawn first.
+        Reset();
+        var library = new VelvavelGUINoStatic();
+        var states = new System.Collections.Generic.List<VelvavelGUINoStatic.EnButtonState>();
+        new GameObject("probe").AddComponent<Probe>().gui = () =>
+        {
+            states.Add(library.ButtonShowStates(new Rect(0, 0, 100, 100), "other"));
+            states.Add(library.ButtonShowStates(new Rect(200, 0, 100, 100), "pressed"));
+        };
+        Run();
+        Touch(250, 750, TouchPhase.Began);
+        states.Clear();
+        Touch(250, 750, TouchPhase.Canceled);
+        Assert.Equal(new[] { VelvavelGUINoStatic.EnButtonState.FALSE, VelvavelGUINoStatic.EnButtonState.UP_OUT_OF_BUTTON }, states);
     }
 
     [Fact]

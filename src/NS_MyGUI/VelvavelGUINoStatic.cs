@@ -263,7 +263,7 @@ namespace NS_MyGUI
                     // Cleared after the first match so a second button at the same rect in the
                     // same event cannot fire too.
                     mouseDownPosition = new Rect();
-                    pressd = true;
+                    pressd = _buttonRect.Contains(e.mousePosition);
                 }
                 buttonPressd = false;
                 dragBegin = false;
@@ -275,9 +275,8 @@ namespace NS_MyGUI
 
             if (emptySkin == true)
             {
-                // Drawn with a bare style for text only; the alignment set above does not apply to
-                // it.
-                curentStyle = new GUIStyle();
+                // Drawn with a bare style for text only, in the alignment asked for.
+                curentStyle = new GUIStyle { alignment = _textAncor };
             }
             GUI.Box(_buttonRect, _text, curentStyle);
             // Reset so the next button starts from the normal look instead of inheriting this
@@ -396,13 +395,13 @@ namespace NS_MyGUI
                             pressd = EnButtonState.UP_OUT_OF_BUTTON;
 
                         }
-                    }
 
-                    // проверкау канец UP - нам туда неохота, посути довели тач до конца
-                    if ( _touch.phase == TouchPhase.Canceled)
-                    {
-                        pressd = EnButtonState.UP_OUT_OF_BUTTON;
-                        touchBegan[_touch.fingerId] = false;
+                        // проверкау канец UP - нам туда неохота, посути довели тач до конца
+                        if ( _touch.phase == TouchPhase.Canceled)
+                        {
+                            pressd = EnButtonState.UP_OUT_OF_BUTTON;
+                            touchBegan[_touch.fingerId] = false;
+                        }
                     }
                 }
 
@@ -415,7 +414,7 @@ namespace NS_MyGUI
 
             if (emptySkin == true)
             {
-                curentStyleSS = new GUIStyle();
+                curentStyleSS = new GUIStyle { alignment = _textAncor };
             }
             GUI.Box(_buttonRect, _text, curentStyleSS);
             curentStyleSS = style_oneImage_buttonNormal;

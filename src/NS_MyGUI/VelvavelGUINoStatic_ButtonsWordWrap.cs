@@ -257,7 +257,7 @@ namespace NS_MyGUI
                 {
                     // Cleared on the first match so the click is reported once.
                     mouseDownPosition = new Rect();
-                    pressd = true;
+                    pressd = _buttonRect.Contains(e.mousePosition);
                 }
                 buttonPressd = false;
                 dragBegin = false;
@@ -268,7 +268,7 @@ namespace NS_MyGUI
 
             if (emptySkin == true)
             {
-                curentStyle = new GUIStyle();
+                curentStyle = new GUIStyle { alignment = _textAncor, wordWrap = true };
             }
             GUI.Box(_buttonRect, _text, curentStyle);
             curentStyle = style_oneImage_buttonNormal;
@@ -387,13 +387,13 @@ namespace NS_MyGUI
                             pressd = EnButtonState.UP_OUT_OF_BUTTON;
 
                         }
-                    }
 
-                    // проверкау канец UP - нам туда неохота, посути довели тач до конца
-                    if (_touch.phase == TouchPhase.Canceled)
-                    {
-                        pressd = EnButtonState.UP_OUT_OF_BUTTON;
-                        touchBegan[_touch.fingerId] = false;
+                        // проверкау канец UP - нам туда неохота, посути довели тач до конца
+                        if (_touch.phase == TouchPhase.Canceled)
+                        {
+                            pressd = EnButtonState.UP_OUT_OF_BUTTON;
+                            touchBegan[_touch.fingerId] = false;
+                        }
                     }
                 }
 
@@ -406,7 +406,7 @@ namespace NS_MyGUI
 
             if (emptySkin == true)
             {
-                curentStyleSS = new GUIStyle();
+                curentStyleSS = new GUIStyle { alignment = _textAncor };
             }
             GUI.Box(_buttonRect, _text, curentStyleSS);
             curentStyleSS = style_oneImage_buttonNormal;

@@ -257,7 +257,7 @@ namespace NS_MyGUI
                 {
                     // The rect is cleared on a match so only one button reports the click.
                     mouseDownPosition = new Rect();
-                    pressd = true;
+                    pressd = _buttonRect.Contains(e.mousePosition);
                 }
                 buttonPressd = false;
                 dragBegin = false;
@@ -268,7 +268,7 @@ namespace NS_MyGUI
 
             if (emptySkin == true)//облом первопроходцу
             {
-                curentStyle = new GUIStyle();
+                curentStyle = new GUIStyle { alignment = _textAncor };
             }
             GUI.Box(_buttonRect, _text, curentStyle);
             curentStyle = style_oneImage_buttonNormal;
@@ -382,13 +382,13 @@ namespace NS_MyGUI
                             pressd = EnButtonState.UP_OUT_OF_BUTTON;
                            
                     }
-                        }
                      
                         // проверкау канец UP - нам туда неохота, посути довели тач до конца
                         if ( _touch.phase == TouchPhase.Canceled)
                         {
                             pressd = EnButtonState.UP_OUT_OF_BUTTON;
                             touchBegan[_touch.fingerId] = false;
+                        }
                         }
                  }
 
@@ -403,7 +403,7 @@ namespace NS_MyGUI
 
             if (emptySkin == true)
             {
-                curentStyleSS = new GUIStyle();
+                curentStyleSS = new GUIStyle { alignment = _textAncor };
             }
 
             GUI.Box(_buttonRect, _text, curentStyleSS);

@@ -79,13 +79,14 @@ namespace UnityEngine
         public GUISettings settings = new GUISettings();
     }
 
-    // One draw of a frame: the call, its rect on the screen, its text or texture, and its style's font size and alignment then.
+    // One draw of a frame: the call, its rect on the screen, its text or texture, and its style's font size, alignment and word wrap then.
     public class Draw
     {
         public string call, text, texture;
         public Rect rect;
         public int? fontSize;
         public TextAnchor alignment;
+        public bool wordWrap;
         public float alpha;
 
         public override string ToString() =>
@@ -114,7 +115,7 @@ namespace UnityEngine
             PlayerLoop.draws.Add(new Draw
             {
                 call = call, rect = rect, text = text, texture = texture == null ? null : texture.name ?? "(unnamed)",
-                fontSize = style?.fontSize, alignment = style?.alignment ?? default, alpha = color.a
+                fontSize = style?.fontSize, alignment = style?.alignment ?? default, wordWrap = style?.wordWrap ?? false, alpha = color.a
             });
         }
 
