@@ -21,7 +21,7 @@ public class EnergyControll : MonoBehaviour {
 	// 0 - 360
 	void Start () {
 
-		transform.position = Quaternion.Euler (Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)) * -( (palnetTransform.position - playerStartPos)  * 1.05f);
+		transform.position = Quaternion.Euler (Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)) * -( (palnetTransform.position - (inited ? playerStartPos : playerTransform.position))  * 1.05f);
 
 	}
 

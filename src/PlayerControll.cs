@@ -180,6 +180,7 @@ public class PlayerControll : MonoBehaviour {
         {
             GUI.color = guiColor;
             GUI.Label(new Rect(0, 0, Screen.width, Screen.height), textureSmile);
+            GUI.color = Color.white;
         }
 
         if (drawButons)

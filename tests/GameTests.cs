@@ -125,6 +125,7 @@ public class GameTests
         scene.Player.transform.localScale = new Vector3(99, 99, 99);
         Run(500);
         Assert.Equal(0.5f, PlayerLoop.Draws.Single(d => d.texture == "smile").alpha, 2);
+        Assert.All(PlayerLoop.Draws.Where(d => d.call == "Box"), d => Assert.Equal(1f, d.alpha));
         Run(510);
         Assert.DoesNotContain(PlayerLoop.Draws, d => d.texture == "smile");
     }
