@@ -63,7 +63,7 @@ public class DROPABLE_RecalculateCameraMatrixForAndroidScreenAutorotate : MonoBe
         float aspect, cotangent, scaleX, scaleY, deltaZ;
         if (Screen.height < Screen.width)
         {
-            aspect = (float)Screen.height / (float)Screen.width;
+            aspect = (float)Screen.height / Screen.width;
             // Cotangent of half the FOV; e.g. FOV 60 gives about 1.732.
             cotangent = Mathf.Cos(Mathf.PI / 180 * (cam.fieldOfView / 2)) / Mathf.Sin(Mathf.PI / 180 * (cam.fieldOfView / 2));
             
@@ -73,7 +73,7 @@ public class DROPABLE_RecalculateCameraMatrixForAndroidScreenAutorotate : MonoBe
         }
         else
         {
-            aspect = (float)Screen.width / (float)Screen.height;
+            aspect = (float)Screen.width / Screen.height;
             cotangent = Mathf.Cos(Mathf.PI / 180 * (cam.fieldOfView / 2)) / Mathf.Sin(Mathf.PI / 180 * (cam.fieldOfView / 2));
             
             scaleX = cotangent;

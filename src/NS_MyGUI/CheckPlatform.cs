@@ -13,11 +13,7 @@ public class CheckPlatform
 	public static bool IsAndroid {
 
 		get {
-
-				bool ret = false;
-					
-					ret = true;
-		return ret;
+			return true;
 		}
 	}
 

@@ -227,7 +227,7 @@ namespace NS_MyGUI
                     }
                     else
                     {
-                        curentStyle = style_oneImage_buttonNormal; ;
+                        curentStyle = style_oneImage_buttonNormal;
                     }
 
                 }

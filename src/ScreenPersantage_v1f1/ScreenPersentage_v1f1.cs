@@ -52,7 +52,7 @@ namespace ScreenPersantage_v1f1
         {
             // calc pixels from persentage
 
-            return (float)(_persents * persentToPixelProportion);
+            return _persents * persentToPixelProportion;
         }
 
         public static void AdaptFontSize()
@@ -79,12 +79,12 @@ namespace ScreenPersantage_v1f1
 
         private static void InitScreenSize()
         {
-            screenSizePX = (int)Screen.height;
+            screenSizePX = Screen.height;
 
             // Uses the shorter screen side, so 1% is the same in both orientations.
-            if ((int)Screen.width < screenSizePX)
+            if (Screen.width < screenSizePX)
             {
-                screenSizePX = (int)Screen.width;
+                screenSizePX = Screen.width;
             }
         }
 
@@ -94,9 +94,7 @@ namespace ScreenPersantage_v1f1
 
             // for example if screener limits (max size of screen in pixel) is 320 then 
             // our propor will be 3.2. This is how many pixels have 1% of screen
-            float proport = (float)screenSizePX / (float)100;
-
-            persentToPixelProportion = proport;
+            persentToPixelProportion = screenSizePX / 100f;
         }
 
         /// <summary>
