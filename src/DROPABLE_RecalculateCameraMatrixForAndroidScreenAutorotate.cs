@@ -34,7 +34,7 @@ public class DROPABLE_RecalculateCameraMatrixForAndroidScreenAutorotate : MonoBe
         {
             // Recalculates only once width and height match the new orientation, because the OS
             // may report the new size after a delay.
-            if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight)
+            if (Screen.orientation == ScreenOrientation.LandscapeLeft || Screen.orientation == ScreenOrientation.LandscapeRight)
             {
                 if (Screen.width > Screen.height)
                 {
@@ -54,8 +54,7 @@ public class DROPABLE_RecalculateCameraMatrixForAndroidScreenAutorotate : MonoBe
     }
     
     /// <summary>
-    /// Builds a perspective matrix whose vertical field of view always applies to the longer screen
-    /// side.
+    /// Builds a perspective matrix whose field of view always applies to the shorter screen side.
     /// </summary>
     private void RecalculateMatrix()
     {

@@ -147,9 +147,8 @@ public class PlayerControll : MonoBehaviour {
             {
                 Vector2 mpos = touch.position;
                 
-                // Reduces to mpos.y < butonHeigh; touch y starts at the bottom, so this is the
-                // bottom 100px strip drawn in OnGUI.
-                if (mpos.y < Screen.height - (Screen.height - butonHeigh))
+                // Touch y starts at the bottom, so this is the bottom 100px strip drawn in OnGUI.
+                if (mpos.y < butonHeigh)
                 {
                     
                     // Strict comparisons leave touches exactly on a zone boundary, and at x = 0,
