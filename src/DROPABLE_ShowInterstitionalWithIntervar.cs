@@ -16,7 +16,7 @@ public class DROPABLE_ShowInterstitionalWithIntervar : MonoBehaviour {
 	private bool timerStarted = false;
 
 	private int reversedTime;
-	private Texture2D texture1;
+	private Texture2D dimTexture;
 	
 	private float lastTime;
 
@@ -49,7 +49,7 @@ public class DROPABLE_ShowInterstitionalWithIntervar : MonoBehaviour {
 		// A reversedTime of 5 down to 0 covers the last six seconds. The label adds one, so it
 		// reads 6 down to 1.
 		if (reversedTime < startGuiTimerShowTime) {
-			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), texture1);
+			GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), dimTexture);
 			newSize = ScreenPersantage_v1f1.ScreenPersentage.PersentToPX (30f);
 		}
 		
@@ -68,9 +68,9 @@ public class DROPABLE_ShowInterstitionalWithIntervar : MonoBehaviour {
 
 	void InitTexture ()
 	{
-		texture1 = new Texture2D (1, 1, TextureFormat.ARGB32, false);
-		texture1.SetPixel (0, 0, new Color (0, 0, 0, 0.5f));
-		texture1.Apply ();
+		dimTexture = new Texture2D (1, 1, TextureFormat.ARGB32, false);
+		dimTexture.SetPixel (0, 0, new Color (0, 0, 0, 0.5f));
+		dimTexture.Apply ();
 	}
 
 	private void UpdateLastTime(){

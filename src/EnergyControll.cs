@@ -55,8 +55,8 @@ public class EnergyControll : MonoBehaviour {
 				// across all pickups.
 				if (Time.time - lastCreationTime > 0 ) {
 					lastCreationTime = Time.time;
-					GameObject t = Instantiate (gameObject, Vector3.zero, Quaternion.identity) as GameObject;
-					t.name = "energy";
+					GameObject clone = Instantiate (gameObject, Vector3.zero, Quaternion.identity) as GameObject;
+					clone.name = "energy";
 					count++;
 				}
 			}

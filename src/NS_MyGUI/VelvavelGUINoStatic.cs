@@ -320,7 +320,7 @@ namespace NS_MyGUI
 
                 // Touch y counts from the bottom of the screen and GUI y from the top; e.g. with
                 // Screen.height 1080, touch y 80 becomes GUI y 1000.
-                Vector2 screenWrongConvert = new Vector2(_touch.position.x, Screen.height - _touch.position.y);
+                Vector2 touchGuiPosition = new Vector2(_touch.position.x, Screen.height - _touch.position.y);
 
                 // флаг порешил в пользу - если тпука не выбрана, отправляем ее в костыля ДАУНа
                 if (touchBegan[_touch.fingerId] == false)
@@ -329,7 +329,7 @@ namespace NS_MyGUI
                     // for that finger, so repeated OnGUI calls in one frame do not report it
                     // twice.
                     if (_touch.phase == TouchPhase.Began
-                        && _buttonRect.Contains(screenWrongConvert)
+                        && _buttonRect.Contains(touchGuiPosition)
                         && lastCallTime[_touch.fingerId] != Time.time)
                     {
 
@@ -356,7 +356,7 @@ namespace NS_MyGUI
 
                         // нам из фазы можно взять данные - если он не в буттоне, то
                         // ВНЕЗАПНО неха обрабатывать - пофиг даже на холдинг
-                        if (_buttonRect.Contains(screenWrongConvert)) // тыкает
+                        if (_buttonRect.Contains(touchGuiPosition)) // тыкает
                         {
                             // HOLDING - выбираем также фазы stationary и moved
                             // время обработки фаз - в XL

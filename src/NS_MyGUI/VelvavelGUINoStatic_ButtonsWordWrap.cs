@@ -315,7 +315,7 @@ namespace NS_MyGUI
 
                 // Converts from bottom-up touch y to top-down GUI y: GUI y = Screen.height - touch
                 // y.
-                Vector2 screenWrongConvert = new Vector2(_touch.position.x, Screen.height - _touch.position.y);
+                Vector2 touchGuiPosition = new Vector2(_touch.position.x, Screen.height - _touch.position.y);
 
                 // флаг порешил в пользу - если тпука не выбрана, отправляем ее в костыля ДАУНа
                 if (touchBegan[_touch.fingerId] == false)
@@ -323,7 +323,7 @@ namespace NS_MyGUI
                     // The Time.time check blocks a second DOWN in the same frame when OnGUI runs
                     // more than once.
                     if (_touch.phase == TouchPhase.Began
-                        && _buttonRect.Contains(screenWrongConvert)
+                        && _buttonRect.Contains(touchGuiPosition)
                         && lastCallTime[_touch.fingerId] != Time.time)
                     {
 
@@ -350,7 +350,7 @@ namespace NS_MyGUI
 
                         // нам из фазы можно взять данные - если он не в буттоне, то
                         // ВНЕЗАПНО неха обрабатывать - пофиг даже на холдинг
-                        if (_buttonRect.Contains(screenWrongConvert)) // тыкает
+                        if (_buttonRect.Contains(touchGuiPosition)) // тыкает
                         {
                             // HOLDING - выбираем также фазы stationary и moved
                             // время обработки фаз - в XL

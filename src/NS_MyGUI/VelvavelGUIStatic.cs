@@ -309,14 +309,14 @@ namespace NS_MyGUI
                 }
 
                 // Flips touch y from bottom-up to GUI top-down.
-                Vector2 screenWrongConvert = new Vector2(_touch.position.x, Screen.height - _touch.position.y);
+                Vector2 touchGuiPosition = new Vector2(_touch.position.x, Screen.height - _touch.position.y);
 
                 // флаг порешил в пользу - если тпука не выбрана, отправляем ее в костыля ДАУНа
                 if (touchBegan[_touch.fingerId] == false)
                 {
                     // At most one DOWN per finger per frame, through the Time.time check.
                     if (_touch.phase == TouchPhase.Began 
-                        && _buttonRect.Contains(screenWrongConvert) 
+                        && _buttonRect.Contains(touchGuiPosition) 
                         && lastCallTime[_touch.fingerId] != Time.time)
                     {
 
@@ -343,7 +343,7 @@ namespace NS_MyGUI
 
                         // нам из фазы можно взять данные - если он не в буттоне, то
                         // ВНЕЗАПНО неха обрабатывать - пофиг даже на холдинг
-                        if (_buttonRect.Contains(screenWrongConvert)) // тыкает
+                        if (_buttonRect.Contains(touchGuiPosition)) // тыкает
                         {
                             // HOLDING - выбираем також фазы stationary и moved
                             // время обработки фаз - в XL
