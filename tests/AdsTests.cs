@@ -9,7 +9,7 @@ using static Engine;
 public class AdsTests
 {
     [Fact]
-    public void A1_AnInterstitialEveryFiveMinutesWithACountdown()
+    public void AnInterstitialEveryFiveMinutesWithACountdown()
     {
         Game();
         Run();
@@ -31,7 +31,7 @@ public class AdsTests
     }
 
     [Fact]
-    public void A2_AtSceneStartALoadedInterstitialShowsElseOneLoads()
+    public void AtSceneStartALoadedInterstitialShowsElseOneLoads()
     {
         Reset();
         var holder = new GameObject("Ads");
@@ -47,7 +47,7 @@ public class AdsTests
     }
 
     [Fact]
-    public void A3_TheBannerKeepsTheLastAskedVisibilityAndReloadsAfterTheUserLeaves()
+    public void TheBannerKeepsTheLastAskedVisibilityAndReloadsAfterTheUserLeaves()
     {
         Reset();
         var holder = new GameObject("Ads");
@@ -63,7 +63,7 @@ public class AdsTests
     }
 
     [Fact]
-    public void A4_EveryRequestIsFemaleChildDirectedWithTheThreeTestDevices()
+    public void EveryRequestIsFemaleChildDirectedWithTheThreeTestDevices()
     {
         Game();
         AdMobAdRequestDefault.IsMale = true;
@@ -74,7 +74,7 @@ public class AdsTests
     }
 
     [Fact]
-    public void A5_TheBannerHeightIs50DpInPixels()
+    public void TheBannerHeightIs50DpInPixels()
     {
         Reset();
         Assert.Equal(131, AdsSizeHelper.Banner_HEIGHT_PIXELS);

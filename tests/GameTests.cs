@@ -9,7 +9,7 @@ public class GameTests
     static Vector3 Spin(GameScene scene) => scene.Player.GetComponent<Rigidbody>().angularVelocity;
 
     [Fact]
-    public void G1_KeysTorqueTheBallAroundThePivotAxes()
+    public void KeysTorqueTheBallAroundThePivotAxes()
     {
         var scene = Game();
         Run();
@@ -26,7 +26,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G1_TouchesInTheBottomStripPressTheFourZonesAndAboveItNothing()
+    public void TouchesInTheBottomStripPressTheFourZonesAndAboveItNothing()
     {
         var scene = Game();
         Run();
@@ -44,7 +44,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_GravityPointsFromTheBallToThePlanetCentre()
+    public void GravityPointsFromTheBallToThePlanetCentre()
     {
         var scene = Game();
         scene.Player.transform.position = new Vector3(30, 0, 40);
@@ -53,7 +53,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_AboveSpeedFourTheVelocityIsCutBy30Percent()
+    public void AboveSpeedFourTheVelocityIsCutBy30Percent()
     {
         var scene = Game();
         var body = scene.Player.GetComponent<Rigidbody>();
@@ -63,7 +63,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G4_TouchingEnergyGrowsTheBallAndTouchingAnythingElseDoesNot()
+    public void TouchingEnergyGrowsTheBallAndTouchingAnythingElseDoesNot()
     {
         var scene = Game();
         Run(102);
@@ -83,7 +83,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G4_TheCapFollowsTheScaleAndAbove100EachPickupCountsTwice()
+    public void TheCapFollowsTheScaleAndAbove100EachPickupCountsTwice()
     {
         var scene = Game();
         Run(102);
@@ -104,7 +104,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G5_TheCameraOnTopFollowsTheBallsScale()
+    public void TheCameraOnTopFollowsTheBallsScale()
     {
         var scene = Game();
         foreach (var (scale, top) in new[] { (20f, 0), (21f, 1), (151f, 2) })
@@ -116,7 +116,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G6_PastScale98TheSmileShowsAndFadesOutOver1000Steps()
+    public void PastScale98TheSmileShowsAndFadesOutOver1000Steps()
     {
         var scene = Game();
         scene.Player.transform.localScale = new Vector3(98, 98, 98);
@@ -131,7 +131,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_TheHudShowsTheScaleAndFourBoxesAlongTheBottom()
+    public void TheHudShowsTheScaleAndFourBoxesAlongTheBottom()
     {
         Game();
         Run(2);
@@ -147,7 +147,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G8_EscapeQuitsAndDestroysTheAds()
+    public void EscapeQuitsAndDestroysTheAds()
     {
         Game();
         Run();
@@ -159,7 +159,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G9_PickupsSpinAndCloneUpToTheCapAndATouchedOneShrinksAway()
+    public void PickupsSpinAndCloneUpToTheCapAndATouchedOneShrinksAway()
     {
         var scene = Game();
         var planet = scene.Planet.transform.position;
@@ -189,7 +189,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G10_ThePivotStaysTenAboveTheBallLookingAtIt()
+    public void ThePivotStaysTenAboveTheBallLookingAtIt()
     {
         var scene = Game();
         foreach (var ball in new[] { new Vector3(0, 10, 0), new Vector3(6, 0, -8), new Vector3(0, -10, 0) })
@@ -203,7 +203,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G11_ThePlanetTurnsAPointZeroFiveDegreesAStep()
+    public void ThePlanetTurnsAPointZeroFiveDegreesAStep()
     {
         var scene = Game();
         Run(200);
@@ -211,7 +211,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G12_TheProjectionFollowsTheOrientationOnceTheSizeMatches()
+    public void TheProjectionFollowsTheOrientationOnceTheSizeMatches()
     {
         var scene = Game();
         Run();

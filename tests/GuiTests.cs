@@ -30,7 +30,7 @@ public class GuiTests
         Run(1, () => PlayerLoop.SetTouches(new UnityEngine.Touch { fingerId = finger, position = new Vector2(x, y), phase = phase }));
 
     [Fact]
-    public void U1_FontsAndSizesArePercentOfTheShorterScreenSide()
+    public void FontsAndSizesArePercentOfTheShorterScreenSide()
     {
         Gui();
         Run();
@@ -43,7 +43,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U2_MySkinLoadsItsTexturesAndSettingsAndInstallsItself()
+    public void MySkinLoadsItsTexturesAndSettingsAndInstallsItself()
     {
         Gui();
         Run();
@@ -61,7 +61,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U2_AMissingTextureIsLoggedAndLeavesNoBackground()
+    public void AMissingTextureIsLoggedAndLeavesNoBackground()
     {
         Gui();
         string thumb = Path.Combine(AppContext.BaseDirectory, "Resources", "CP_MyGUI", "Textures", "thumb.png");
@@ -84,7 +84,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U3_AButtonShowsHoverAndPressAndIsPressedOnceOnMouseUpOverIt()
+    public void AButtonShowsHoverAndPressAndIsPressedOnceOnMouseUpOverIt()
     {
         Gui();
         Run(1, () => PlayerLoop.Mouse(EventType.MouseUp, new Vector2(100, 100)));
@@ -99,7 +99,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U3_AWheelMoveOver1Point5CancelsTheClick()
+    public void AWheelMoveOver1Point5CancelsTheClick()
     {
         Gui();
         Assert.Equal("", Click(500, 50, 2));
@@ -109,7 +109,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U3_AlignmentAndEmptySkinAreTheCallersChoice()
+    public void AlignmentAndEmptySkinAreTheCallersChoice()
     {
         Reset();
         var library = new VelvavelGUINoStatic();
@@ -132,7 +132,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U4_TouchStatesFollowTheFinger()
+    public void TouchStatesFollowTheFinger()
     {
         Gui();
         Run();
@@ -152,7 +152,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U4_ACanceledTouchEndsThePress()
+    public void ACanceledTouchEndsThePress()
     {
         Gui();
         Run();
@@ -177,7 +177,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U5_TheWheelScrollsTheViewOnlyInsideIt()
+    public void TheWheelScrollsTheViewOnlyInsideIt()
     {
         Gui();
         Run();
@@ -194,7 +194,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U6_TheAutoscaledButtonsHeightFollowsItsText()
+    public void TheAutoscaledButtonsHeightFollowsItsText()
     {
         var example = Gui();
         Assert.Equal("[gui] autoscaled button: pressed False, size 360x160\n", Run());
@@ -203,7 +203,7 @@ public class GuiTests
     }
 
     [Fact]
-    public void U7_ThePlatformIsAndroidAndTheInertScriptsRunInTheScene()
+    public void ThePlatformIsAndroidAndTheInertScriptsRunInTheScene()
     {
         var scene = Game();
         Run(3);
